@@ -1,0 +1,212 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+public class characterSurvival : MonoBehaviour
+{
+	public GameObject currentCube;
+	private Animator anim;
+	public bool isControllable;
+	public GameObject uiLose;
+	public GameObject uiWin;
+	public GameObject canvasPrefab;
+	public GameObject smokeFx;
+	public GameObject starFx;
+	public Color winColor;
+	public Color loseColor;
+
+	private int score;
+	private Text scoreText;
+
+	private State statement;
+	public int thisLevel;
+	
+	enum State
+	{
+		Idle,
+		Jump,
+		Dead
+	};
+
+	void Start ()
+	{
+		winColor = new Color (0, 255, 2, 255);
+		anim = GetComponent<Animator>();
+		Transform a = Instantiate(canvasPrefab, new Vector3 (transform.position.x, transform.position.y + 1, transform.position.z), transform.rotation) as Transform;
+		// Requires an active object named enemyController holding an enemyController component
+		// when Start runs.
+		thisLevel = GameObject.Find("enemyController").GetComponent<enemyController>().level;
+		currentCube = GameObject.Find("q1");
+	}
+
+	void Update ()
+	{
+		if(isControllable == true)
+		{
+			if (Input.GetButtonUp("Right"))
+			{
+				if(currentCube.GetComponent<nearestCubes>().right != null)
+				{
+					transform.rotation = new Quaternion(transform.rotation.x, 220, transform.rotation.z, 115);			StartCoroutine(moveCharacter (currentCube.GetComponent<nearestCubes>().right));
+				}
+			}
+			
+			if (Input.GetButtonUp("Left"))
+			{
+				if(currentCube.GetComponent<nearestCubes>().left != null)
+				{
+					transform.rotation = new Quaternion(transform.rotation.x, 220, transform.rotation.z, -550);			
+					StartCoroutine(moveCharacter (currentCube.GetComponent<nearestCubes>().left));
+				}
+			}
+			
+			if (Input.GetButtonUp("Top"))
+			{
+				if(currentCube.GetComponent<nearestCubes>().top != null)
+				{
+					transform.rotation = new Quaternion(transform.rotation.x, 220, transform.rotation.z, 500);
+					StartCoroutine(moveCharacter(currentCube.GetComponent<nearestCubes>().top));
+				}
+			}
+			
+			if (Input.GetButtonUp("Bottom"))
+			{
+				if(currentCube.GetComponent<nearestCubes>().bottom != null)
+				{
+					transform.rotation = new Quaternion(transform.rotation.x, 220, transform.rotation.z, -100);
+					StartCoroutine(moveCharacter (currentCube.GetComponent<nearestCubes>().bottom));
+				}
+			}
+		}
+		
+		if(statement == State.Jump)
+		{
+			anim.SetInteger ("State", 1);
+			transform.position = Vector3.Slerp(transform.position, new Vector3(currentCube.transform.position.x, currentCube.transform.position.y+1, currentCube.transform.position.z), Time.deltaTime * 20);
+		}
+		if(statement == State.Idle)
+		{
+			anim.SetInteger ("State", 0);
+		}
+		
+		if(statement == State.Dead)
+		{
+			// While dead, the character keeps easing toward the last cube it targeted.
+			transform.position = Vector3.Slerp(transform.position, new Vector3(currentCube.transform.position.x, currentCube.transform.position.y+1, currentCube.transform.position.z), Time.deltaTime * 20);
+			anim.SetInteger ("State", 2);
+		}
+		
+		// scoreText is never assigned in the code shown, so this line needs a reference to be set
+		// before Update runs.
+		scoreText.text = score.ToString();
+	}
+	
+	/// <summary>
+	/// An enemy is destroyed on contact and the death routine runs; a small star is destroyed and a
+	/// star effect is spawned slightly above it and 0.5 closer on z.
+	/// </summary>
+	public void OnTriggerEnter(Collider myTrigger)
+	{
+		if(myTrigger.gameObject.tag == "Enemy")
+		{
+			Destroy (myTrigger.gameObject);
+			StartCoroutine(dead ());
+		}
+		
+		if(myTrigger.gameObject.tag == "starSmall")
+		{
+			Destroy (myTrigger.gameObject);
+			Transform a = Instantiate(starFx, new Vector3 (myTrigger.transform.position.x, myTrigger.transform.position.y+1, myTrigger.transform.position.z -0.5f), transform.rotation) as Transform;
+		}
+  	}
+	
+	public void inputBottom()
+	{
+		if(currentCube.GetComponent<nearestCubes>().bottom == null)
+		{
+			return;
+		}
+		transform.rotation = new Quaternion(transform.rotation.x, 220, transform.rotation.z, -100);
+		StartCoroutine(moveCharacter (currentCube.GetComponent<nearestCubes>().bottom));
+	}
+	
+	public void inputTop()
+	{
+		if(currentCube.GetComponent<nearestCubes>().top == null)
+		{
+			return;
+		}
+		
+		transform.rotation = new Quaternion(transform.rotation.x, 220, transform.rotation.z, 500);
+		StartCoroutine(moveCharacter (currentCube.GetComponent<nearestCubes>().top));
+	}
+	
+	public void inputRight()
+	{
+		if(currentCube.GetComponent<nearestCubes>().right == null)
+		{
+			return;
+		}
+		
+		transform.rotation = new Quaternion(transform.rotation.x, 220, transform.rotation.z, 115);
+		StartCoroutine(moveCharacter (currentCube.GetComponent<nearestCubes>().right));
+	}
+	
+	public void inputLeft()
+	{
+		if(currentCube.GetComponent<nearestCubes>().left == null)
+		{
+			return;
+		}
+		
+		transform.rotation = new Quaternion(transform.rotation.x, 220, transform.rotation.z, -550);
+		StartCoroutine(moveCharacter (currentCube.GetComponent<nearestCubes>().left));
+	}
+	
+	IEnumerator dead()
+	{
+		// Input is cut first so no further moves begin once death starts.
+		isControllable = false;
+		statement = State.Dead;
+		// Deactivating the enemyController object stops everything on it for the rest of the
+		// round; GameObject.Find does not locate inactive objects, so a second call here would
+		// fail.
+		GameObject.Find("enemyController").gameObject.SetActive(false);
+		Transform smokeFxs = Instantiate(smokeFx, new Vector3(transform.position.x, transform.position.y+1, transform.position.z), transform.rotation) as Transform;
+		yield return new WaitForSeconds(2f);
+		Debug.Log("I'm dead");
+	}
+	
+	IEnumerator moveCharacter(GameObject target)
+	{
+		// The target is committed before the wait, so starting another move during a jump
+		// retargets at once and two coroutines run at the same time.
+		currentCube = target;
+		
+		statement = State.Jump;
+		yield return new WaitForSeconds(0.2f);
+		
+		
+		// Keeps Dead from being overwritten when the player dies mid-jump, which would bring back
+		// the idle animation.
+		if (statement != State.Dead) 
+		{
+			statement = State.Idle;
+		}
+		
+		// A cube's colour alternates between winColor and loseColor on every landing, and each
+		// flip scores one point; a cube in any other colour is left unchanged and scores nothing.
+		if(((MeshRenderer)currentCube.GetComponent<MeshRenderer>()).material.color == winColor)
+		{
+			((MeshRenderer)currentCube.GetComponent<MeshRenderer>()).material.color = loseColor;
+			score += 1;
+		}
+		
+		else if(((MeshRenderer)currentCube.GetComponent<MeshRenderer>()).material.color == loseColor)
+		{
+			((MeshRenderer)currentCube.GetComponent<MeshRenderer>()).material.color = winColor;
+			score += 1;
+		}
+	}
+}

@@ -1,0 +1,61 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Alternates right then bottom steps, starting with right, until a cube with no bottom neighbour.
+/// </summary>
+public class redSlimeControllerRight : MonoBehaviour {
+
+	public GameObject currentCube;
+	bool moved;
+	Animator anim;
+	float speed;
+	int side;
+	void Start () {
+		speed = 20f;
+		anim = GetComponent<Animator>();
+		currentCube = GameObject.Find ("q0");
+		StartCoroutine(moveSlime(currentCube.GetComponent<nearestCubes>().right));
+
+	}
+
+	/// <summary>
+	/// Update is empty, so the moved flag never drives position or animation and the slime does not
+	/// visibly travel.
+	/// </summary>
+	void Update () {
+
+	}
+
+	IEnumerator moveSlime(GameObject target){
+		currentCube = target;
+		transform.rotation = new Quaternion (transform.rotation.x, 220, transform.rotation.z, -100);
+		moved = true;
+		yield return new WaitForSeconds(1f);
+		moved = false;
+		yield return new WaitForSeconds(1f);
+		// The check is on bottom even though the next step may go right.
+		if (currentCube.GetComponent<nearestCubes>().bottom != null) {
+			if (side == 0) {
+				StartCoroutine (moveSlime (currentCube.GetComponent<nearestCubes> ().right));
+				side = 1;
+			} else {
+				StartCoroutine(moveSlime(currentCube.GetComponent<nearestCubes>().bottom));
+				side = 0;
+			}
+		} else {
+			currentCube = GameObject.Find("qExitMiddle");
+			speed = 2f;
+			StartCoroutine(moveSlimeExit(currentCube));
+		}
+	}
+
+	IEnumerator moveSlimeExit(GameObject target){
+		currentCube = target;
+		transform.rotation = new Quaternion (transform.rotation.x, 220, transform.rotation.z, -100);
+		moved = true;
+		yield return new WaitForSeconds(1f);
+		moved = false;
+		Destroy (gameObject);
+	}
+}
