@@ -3,11 +3,15 @@ using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
-public class characterSurvival : MonoBehaviour
+public class characterControllerSurvive : MonoBehaviour
 {
 	public GameObject currentCube;
 	private Animator anim;
 	public bool isControllable;
+	public bool isMoved;
+	public bool imDead;
+	public bool gameStart;
+	public bool cherryUsed;
 	public GameObject uiLose;
 	public GameObject uiWin;
 	public GameObject canvasPrefab;
@@ -15,9 +19,13 @@ public class characterSurvival : MonoBehaviour
 	public GameObject starFx;
 	public Color winColor;
 	public Color loseColor;
+	public AudioClip soundSmile;
+	public AudioClip soundExlpode;
 
-	private int score;
+	public int score;
 	private Text scoreText;
+	public Text coinText;
+	private leveController multiplier;
 
 	private State statement;
 	public int thisLevel;
@@ -29,15 +37,27 @@ public class characterSurvival : MonoBehaviour
 		Dead
 	};
 
+	void Awake ()
+	{
+		// Found in Awake, not Start: adsController and Share write it in the puzzle scene, where
+		// this component is disabled right after the player is spawned, before its Start.
+		coinText = GameObject.Find ("coinText").GetComponent<Text> ();
+	}
+
 	void Start ()
 	{
-		winColor = new Color (0, 255, 2, 255);
+		// The board's first-stage colours as leveController paints them; landings compare against
+		// them exactly.
+		winColor = new Color (4f / 255f, 124f / 255f, 242f / 255f);
+		loseColor = new Color (137f / 255f, 217f / 255f, 255f / 255f);
+		scoreText = GameObject.Find ("realScore").GetComponent<Text> ();
 		anim = GetComponent<Animator>();
 		Transform a = Instantiate(canvasPrefab, new Vector3 (transform.position.x, transform.position.y + 1, transform.position.z), transform.rotation) as Transform;
 		// Requires an active object named enemyController holding an enemyController component
 		// when Start runs.
 		thisLevel = GameObject.Find("enemyController").GetComponent<enemyController>().level;
 		currentCube = GameObject.Find("q1");
+		multiplier = GameObject.Find("enemyController").GetComponent<leveController>();
 	}
 
 	void Update ()
@@ -97,8 +117,7 @@ public class characterSurvival : MonoBehaviour
 			anim.SetInteger ("State", 2);
 		}
 		
-		// scoreText is never assigned in the code shown, so this line needs a reference to be set
-		// before Update runs.
+		// scoreText is found in Start, so an active "realScore" Text must be in the scene by then.
 		scoreText.text = score.ToString();
 	}
 	
@@ -108,6 +127,12 @@ public class characterSurvival : MonoBehaviour
 	/// </summary>
 	public void OnTriggerEnter(Collider myTrigger)
 	{
+		if(myTrigger.gameObject.tag == "Cherry")
+		{
+			StartCoroutine(cherry ());
+			Destroy (myTrigger.gameObject);
+		}
+		
 		if(myTrigger.gameObject.tag == "Enemy")
 		{
 			Destroy (myTrigger.gameObject);
@@ -175,11 +200,61 @@ public class characterSurvival : MonoBehaviour
 		GameObject.Find("enemyController").gameObject.SetActive(false);
 		Transform smokeFxs = Instantiate(smokeFx, new Vector3(transform.position.x, transform.position.y+1, transform.position.z), transform.rotation) as Transform;
 		yield return new WaitForSeconds(2f);
+		imDead = true;
 		Debug.Log("I'm dead");
+	}
+	
+	/// <summary>
+	/// Sent by the hunting enemy when it reaches the player's cube.
+	/// </summary>
+	public void killedBy()
+	{
+		StartCoroutine(dead ());
+	}
+	
+	public void cherryUse()
+	{
+		StartCoroutine(cherry ());
+	}
+	
+	/// <summary>
+	/// cherryUsed is true for 5 s; the first timer to end clears it.
+	/// </summary>
+	IEnumerator cherry()
+	{
+		cherryUsed = true;
+		yield return new WaitForSeconds(5f);
+		cherryUsed = false;
+	}
+	
+	public void pauseStarter()
+	{
+		isControllable = false;
+		Time.timeScale = 0f;
+	}
+	
+	public void pauseStopper()
+	{
+		Time.timeScale = 1f;
+		// Resuming does not give control back to a dead player.
+		if (statement != State.Dead)
+		{
+			isControllable = true;
+		}
+	}
+	
+	/// <summary>
+	/// Sent by leveController once the first move ends the arcade hint. leveController has already
+	/// reset the board; the player has nothing to undo, since no landing has scored yet.
+	/// </summary>
+	public void hintControl()
+	{
 	}
 	
 	IEnumerator moveCharacter(GameObject target)
 	{
+		gameStart = true;
+		isMoved = true;
 		// The target is committed before the wait, so starting another move during a jump
 		// retargets at once and two coroutines run at the same time.
 		currentCube = target;
@@ -208,5 +283,13 @@ public class characterSurvival : MonoBehaviour
 			((MeshRenderer)currentCube.GetComponent<MeshRenderer>()).material.color = winColor;
 			score += 1;
 		}
+		
+		// The board checks for a stage advance after every landing. dead() deactivates the
+		// enemyController object, which then could not start that check.
+		if (statement != State.Dead)
+		{
+			multiplier.colorsStarter();
+		}
+		isMoved = false;
 	}
 }
