@@ -70,13 +70,9 @@ namespace Host
 				Engine.Print (name + " is not on screen (inactive or missing): not clicked");
 				return;
 			}
-			try {
-				if (arg == null) go.SendMessage (method);
-				else if (int.TryParse (arg, out int i)) go.SendMessage (method, i);
-				else go.SendMessage (method, arg);
-			} catch (Exception e) {
-				Engine.Print ("Error: " + e.GetType ().Name + ": " + e.Message + " (click " + name + " " + method + ")");
-			}
+			if (arg == null) go.SendMessage (method);
+			else if (int.TryParse (arg, out int i)) go.SendMessage (method, i);
+			else go.SendMessage (method, arg);
 		}
 
 		/// <summary>What the screen shows of an object.</summary>

@@ -305,8 +305,16 @@ namespace UnityEngine
 		{
 			if (!go.activeInHierarchy) return;
 			bool received = false;
-			foreach (Component c in go.components.ToList ())
-				if (c is MonoBehaviour mb && !mb.destroyed && Invoke (mb, name, arg, hasArg)) received = true;
+			foreach (Component c in go.components.ToList ()) {
+				if (!(c is MonoBehaviour mb) || mb.destroyed) continue;
+				// A receiver's exception is logged and the other receivers still get the message.
+				try {
+					if (Invoke (mb, name, arg, hasArg)) received = true;
+				} catch (Exception e) {
+					received = true;
+					Error (e.GetType ().Name + ": " + e.Message + " (" + mb.GetType ().Name + "." + name + ")\n" + e.StackTrace);
+				}
+			}
 			if (!received) Error ("SendMessage " + name + " has no receiver!");
 		}
 
