@@ -39,9 +39,8 @@ public class redSlimeControllerRandom : MonoBehaviour {
 		yield return new WaitForSeconds(1f);
 		moved = false;
 		yield return new WaitForSeconds(1f);
-		// The exit test looks only at bottom, so a right pick still requires that cube to have a
-		// right neighbour.
-		if (currentCube.GetComponent<nearestCubes>().bottom != null) {
+		// A cube missing either link (q15 has no right one) ends the walk.
+		if (currentCube.GetComponent<nearestCubes>().bottom != null && currentCube.GetComponent<nearestCubes>().right != null) {
 			if (Random.Range (0, 2) == 0) {
 				StartCoroutine (moveSlime (currentCube.GetComponent<nearestCubes> ().bottom));
 			} else {

@@ -19,12 +19,13 @@ public class redSlimeControllerRight : MonoBehaviour {
 
 	}
 
-	/// <summary>
-	/// Update is empty, so the moved flag never drives position or animation and the slime does not
-	/// visibly travel.
-	/// </summary>
 	void Update () {
-
+		if (moved) {
+			anim.SetInteger ("State", 1);
+			transform.position = Vector3.Slerp (transform.position, new Vector3 (currentCube.transform.position.x, currentCube.transform.position.y + 1.1f, currentCube.transform.position.z), Time.deltaTime * speed);
+		} else {
+			anim.SetInteger ("State", 0);
+		}
 	}
 
 	IEnumerator moveSlime(GameObject target){

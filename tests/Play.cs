@@ -40,6 +40,13 @@ namespace Tests
 		protected static string TextOf (string name) { return Obj (name).GetComponent<Text> ().text; }
 		protected static bool Logged (string text) { return Engine.Log.Any (l => l.Contains (text)); }
 
+		/// <summary>The only errors came from this receiver: a button's message also reaches the
+		/// player's other controller, switched off and never started in this mode (as in Unity).</summary>
+		protected static void NoErrorsBut (string receiver)
+		{
+			Assert.All (Engine.Log.Where (l => l.StartsWith ("Error")), l => Assert.Contains (receiver, l));
+		}
+
 		/// <summary>Stores prefs as an earlier run would have left them on disk.</summary>
 		protected void Stored (params (string key, object value)[] prefs)
 		{

@@ -68,8 +68,7 @@ namespace Tests
 			Assert.False (Active ("pauseButton"));
 			Assert.Equal (4, PlayerPrefs.GetInt ("1"));
 			Assert.Equal (1, PlayerPrefs.GetInt ("Last"));
-			// The buttons' message also reaches the arcade controller, switched off here (as in Unity).
-			Assert.All (Engine.Log.Where (l => l.StartsWith ("Error")), l => Assert.Contains ("characterControllerSurvive.input", l));
+			NoErrorsBut ("characterControllerSurvive.input");
 		}
 
 		[Fact]
