@@ -145,7 +145,7 @@ namespace Tests
 			string fps = Engine.GuiLabel (Obj ("FPS"));
 			Assert.StartsWith ("FPS = ", fps);
 			Near (60, float.Parse (fps.Substring (6), System.Globalization.CultureInfo.InvariantCulture), 0.01f);
-			Assert.True (Obj ("Star").GetComponent<Animation> ().IsPlaying ("Star"));
+			Assert.True (Obj ("Star").GetComponent<Animation> ().playing == "Star");
 			Assert.Equal (WrapMode.Loop, Obj ("Star").GetComponent<Animation> ().wrapMode);
 			RawImage badge = Obj ("newBadge").GetComponent<RawImage> (), video = Obj ("videoButton").GetComponent<RawImage> ();
 			Assert.False (badge.enabled);

@@ -45,7 +45,6 @@ namespace UnityEngine
 		readonly Dictionary<string, int> integers = new Dictionary<string, int> ();
 
 		public void SetInteger (string name, int value) { integers[name] = value; }
-		public int GetInteger (string name) { return integers.TryGetValue (name, out int v) ? v : 0; }
 	}
 
 	public enum WrapMode { Default = 0, Loop = 2 }
@@ -56,7 +55,6 @@ namespace UnityEngine
 
 		public WrapMode wrapMode;
 		public void CrossFade (string animation) { playing = animation; }
-		public bool IsPlaying (string name) { return playing == name; }
 	}
 
 	public class AudioSource : Behaviour

@@ -36,7 +36,6 @@ namespace UnityEngine
 		public static Action<string> Output = Console.WriteLine;
 		public static bool QuitRequested { get; internal set; }
 		public static int ErrorCount { get; private set; }
-		public static IEnumerable<string> SceneNames { get { return scenes.Keys; } }
 
 		public static void RegisterScene (string name, Action build) { scenes[name] = build; }
 

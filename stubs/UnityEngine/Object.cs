@@ -213,8 +213,8 @@ namespace UnityEngine
 			}
 		}
 
-		public Transform root { get { return (object)parentField == null ? this : parentField.root; } }
-		public int childCount { get { return children.Count; } }
+		internal Transform root { get { return (object)parentField == null ? this : parentField.root; } }
+		internal int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) { return children[index]; }
 
 		public Transform FindChild (string name)

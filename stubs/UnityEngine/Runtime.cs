@@ -29,7 +29,7 @@ namespace UnityEngine
 		public static bool GetKeyDown (KeyCode key) { return Engine.keysDown.Contains (key); }
 		public static int touchCount { get { return Engine.touches.Length; } }
 		public static Touch[] touches { get { return (Touch[])Engine.touches.Clone (); } }
-		public static Vector3 mousePosition { get; set; }
+		public static Vector3 mousePosition { get; internal set; }
 		public static Vector3 acceleration { get; set; }
 	}
 
