@@ -210,6 +210,35 @@ namespace Tests
 			Assert.Equal (0, Engine.ErrorCount);
 		}
 
+		// Seed 400: the second fill starts on q9 (21 hops, q13 landed three times) and ends on q11; the
+		// first hunter steps onto q7 13.5 s later and acts there 3 s after that, inside the cherry's
+		// 5 s. Leaving, its walk still checks a marker on cherryExit1, which has none: one error.
+		[Fact]
+		public void Hunter_OnQ7KillsThePlayerOnQ11_UnlessACherryIsInUse ()
+		{
+			foreach (bool cherry in new[] { false, true }) {
+				Load ("Survive", 400);
+				Do ("wait 1");
+				Hop (Tour + "LLTRRRRBLBLBTTBLLBRBL");
+				Assert.Equal ("5", TextOf ("x1"));
+				Assert.True (On ("Player(Clone)", "q11"));
+				Do ("wait 15");
+				GameObject hunter = Obj ("Monimop(Clone)");
+				Assert.Equal (5, hunter.GetComponent<monsterController> ().monsterType);
+				Assert.True (On ("Monimop(Clone)", "q7", 1.1f));
+				if (cherry) Do ("click cherryButton useCherryButton");
+				Do ("wait 1.5");
+				Vector3 exit = At ("cherryExit1");
+				Assert.Equal (cherry, hunter != null && Vector3.Distance (hunter.transform.position, exit) < Vector3.Distance (At ("q7"), exit) - 1);
+				Assert.Equal (cherry, Obj ("enemyController").activeSelf);
+				Do ("wait 1", "press Right", "wait 1");
+				Assert.True (hunter == null);
+				Assert.Equal (cherry, On ("Player(Clone)", "q16"));
+				Assert.Equal (!cherry, Obj ("Player(Clone)").GetComponent<characterControllerSurvive> ().imDead);
+				NoErrorsBut ("coroutine of monsterController");
+			}
+		}
+
 		[Fact]
 		public void Swipe_ShortOrDuringAHopIsIgnored ()
 		{
