@@ -109,7 +109,7 @@ public class characterControllerLevel : MonoBehaviour {
 		uiShare.SetActive (false);
 		uiRate.SetActive (false);
 
-		thisLevel = GameObject.Find ("enemyController").GetComponent<enemyController> ().level;
+		thisLevel = GameObject.Find ("enemyController").GetComponent<leveControllerLevels> ().thisLevel;
 		currentCube = GameObject.Find ("q1");
 		moveCharacter (currentCube);
 		coinText = GameObject.Find ("coinText").GetComponent <Text> ();

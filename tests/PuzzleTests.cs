@@ -45,6 +45,8 @@ namespace Tests
 			Assert.Equal (9, GameObject.FindGameObjectsWithTag ("ColoredCubes").Length);
 			Assert.True (Logged ("[analytics] gameOver"));
 			Assert.Equal (0, Engine.ErrorCount);
+			Level (36);
+			Assert.Null (Obj ("q1").GetComponent<nearestCubes> ().top);
 		}
 
 		[Fact]
@@ -114,6 +116,7 @@ namespace Tests
 			Do ("press Left", "wait 1");
 			Assert.True (PlayerOn ("Cube23"));
 			Do ("click Resume unPauseGame", "wait 1");
+			Assert.Equal ("Level 1", TextOf ("thisLevelText"));
 			Assert.Equal (1f, Time.timeScale);
 			Assert.False (Active ("ResultLose"));
 			Assert.True (Active ("pauseButton"));

@@ -9,7 +9,8 @@ namespace Host
 		static readonly Color PuzzleLightBlue = new Color (137f / 255f, 217f / 255f, 1f);
 
 		// The puzzle board: 46 tiles in a staggered grid of 7 then 6 per row pair, so +7 lies
-		// down-right, +6 down-left; leveControllerLevels retypes them from the layout.
+		// down-right, +6 down-left (none past the board's edge from a 7-row's first or last tile);
+		// leveControllerLevels retypes them from the layout.
 		static void LevelTemplate ()
 		{
 			Build.Music ();
@@ -33,10 +34,10 @@ namespace Host
 			for (int i = 0; i < 46; i++) tiles[i] = PuzzleTile (i);
 			for (int i = 0; i < 46; i++) {
 				nearestCubes n = tiles[i].GetComponent<nearestCubes> ();
-				n.right = i + 7 <= 45 ? tiles[i + 7] : null;
-				n.left = i - 7 >= 0 ? tiles[i - 7] : null;
-				n.bottom = i + 6 <= 45 ? tiles[i + 6] : null;
-				n.top = i - 6 >= 0 ? tiles[i - 6] : null;
+				n.right = i + 7 <= 45 && i % 13 != 6 ? tiles[i + 7] : null;
+				n.left = i - 7 >= 0 && i % 13 != 0 ? tiles[i - 7] : null;
+				n.bottom = i + 6 <= 45 && i % 13 != 0 ? tiles[i + 6] : null;
+				n.top = i - 6 >= 0 && i % 13 != 6 ? tiles[i - 6] : null;
 			}
 
 			GameObject panel = Build.Ui ("ResultLose", canvas);
