@@ -87,6 +87,8 @@ namespace Host
 			if (image != null) parts.Add ("image " + (image.texture == null ? "none" : image.texture.name) + (image.enabled ? "" : " (hidden)"));
 			Renderer renderer = go.GetComponent<Renderer> ();
 			if (renderer != null) parts.Add ("material " + renderer.material.name + " " + renderer.material.color + (renderer.enabled ? "" : " (hidden)"));
+			AudioSource audio = go.GetComponent<AudioSource> ();
+			if (audio != null) parts.Add ("volume " + audio.volume.ToString (CultureInfo.InvariantCulture));
 			Animation animation = go.GetComponent<Animation> ();
 			if (animation != null && animation.playing != null) parts.Add ("playing " + animation.playing + " " + animation.wrapMode);
 			string label = Engine.GuiLabel (go);

@@ -11,9 +11,11 @@ public class soundController : MonoBehaviour {
 		// on.
 		if(PlayerPrefs.GetInt("isSoundsEnabled")==0){
 			GameObject.Find("Music").GetComponent<DontDestroy>().isSoundOn = true;
+			GameObject.Find("Music").GetComponent<AudioSource>().volume = 0.3f;
 			GameObject.Find("Sounds").GetComponent<RawImage>().texture=snd;
 		} else {
 			GameObject.Find("Music").GetComponent<DontDestroy>().isSoundOn = false;
+			GameObject.Find("Music").GetComponent<AudioSource>().volume = 0;
 			GameObject.Find("Sounds").GetComponent<RawImage>().texture=noSnd;
 		}
 	}

@@ -103,18 +103,20 @@ namespace Tests
 		[Fact]
 		public void J5_SoundButtonTogglesIconMusicAndPref ()
 		{
+			Stored (("isSoundsEnabled", 1));
 			Load ("qby");
 			Do ("wait 0.5");
 			AudioSource music = Obj ("Music").GetComponent<AudioSource> ();
-			Assert.Equal ("snd", Obj ("Sounds").GetComponent<RawImage> ().texture.name);
-			Do ("click Sounds soundControllerPlay");
 			Assert.Equal ("noSnd", Obj ("Sounds").GetComponent<RawImage> ().texture.name);
 			Assert.Equal (0f, music.volume);
-			Assert.Equal (1, PlayerPrefs.GetInt ("isSoundsEnabled"));
 			Do ("click Sounds soundControllerPlay");
 			Assert.Equal ("snd", Obj ("Sounds").GetComponent<RawImage> ().texture.name);
 			Assert.Equal (0.3f, music.volume);
 			Assert.Equal (0, PlayerPrefs.GetInt ("isSoundsEnabled"));
+			Do ("click Sounds soundControllerPlay");
+			Assert.Equal ("noSnd", Obj ("Sounds").GetComponent<RawImage> ().texture.name);
+			Assert.Equal (0f, music.volume);
+			Assert.Equal (1, PlayerPrefs.GetInt ("isSoundsEnabled"));
 			Assert.Equal (0, Engine.ErrorCount);
 		}
 
