@@ -148,7 +148,7 @@ public class characterControllerSurvive : MonoBehaviour
 	
 	public void inputBottom()
 	{
-		if(currentCube.GetComponent<nearestCubes>().bottom == null)
+		if(isControllable == false || currentCube.GetComponent<nearestCubes>().bottom == null)
 		{
 			return;
 		}
@@ -158,7 +158,7 @@ public class characterControllerSurvive : MonoBehaviour
 	
 	public void inputTop()
 	{
-		if(currentCube.GetComponent<nearestCubes>().top == null)
+		if(isControllable == false || currentCube.GetComponent<nearestCubes>().top == null)
 		{
 			return;
 		}
@@ -169,7 +169,7 @@ public class characterControllerSurvive : MonoBehaviour
 	
 	public void inputRight()
 	{
-		if(currentCube.GetComponent<nearestCubes>().right == null)
+		if(isControllable == false || currentCube.GetComponent<nearestCubes>().right == null)
 		{
 			return;
 		}
@@ -180,7 +180,7 @@ public class characterControllerSurvive : MonoBehaviour
 	
 	public void inputLeft()
 	{
-		if(currentCube.GetComponent<nearestCubes>().left == null)
+		if(isControllable == false || currentCube.GetComponent<nearestCubes>().left == null)
 		{
 			return;
 		}

@@ -96,7 +96,7 @@ namespace Tests
 			Assert.NotNull (Obj ("SmokeFx(Clone)"));
 			Assert.False (Obj ("enemyController").activeSelf);
 			GameObject player = Obj ("Player(Clone)");
-			Do ("press Right", "wait 0.3");
+			Do ("press Right", "click uiButtons pushTheButton 1", "wait 0.3");
 			Assert.True (On ("Player(Clone)", "q1"));
 			int enemies = Enemies ();
 			Do ("press Repeat", "wait 5");
@@ -143,7 +143,7 @@ namespace Tests
 		public void J17_ArcadePause_StopsTimeAndControls ()
 		{
 			Load ("Survive");
-			Do ("wait 1", "press Bottom", "wait 0.3", "click pauseButton pauseGame", "wait 10", "press Top", "wait 0.3");
+			Do ("wait 1", "press Bottom", "wait 0.3", "click pauseButton pauseGame", "wait 10", "press Top", "click uiButtons pushTheButton 1", "wait 0.3");
 			Assert.Equal (0f, Time.timeScale);
 			Assert.Equal (0, Enemies ());
 			Assert.True (On ("Player(Clone)", "q2"));
