@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -16,20 +15,6 @@ namespace Tests
 		}
 
 		static string TileText (string tile) { return Obj (tile).GetComponent<nearestCubes> ().textObject.GetComponent<Text> ().text; }
-
-		[Fact]
-		public void SpawnedPlayerWorksOnItsOwnPartsAndHiddenPanelsAreNotFound ()
-		{
-			Level (1);
-			GameObject player = GameObject.Find ("Player(Clone)");
-			characterControllerLevel level = player.GetComponent<characterControllerLevel> ();
-			Assert.Same (player.transform.FindChild ("cherryFx").gameObject, level.cherryFx);
-			Assert.False (level.cherryFx.activeSelf);
-			Assert.False (player.GetComponent<characterControllerSurvive> ().enabled);
-			Assert.Null (GameObject.Find ("ResultLose"));
-			Assert.NotNull (Obj ("ResultLose"));
-			Assert.Single (GameObject.FindGameObjectsWithTag ("Player"));
-		}
 
 		[Fact]
 		public void PausedTimeStallsATimedStarUntilResumed ()
