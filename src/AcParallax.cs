@@ -33,7 +33,7 @@ public class AcParallax : MonoBehaviour {
 	void Start () {
 		if (Application.platform == RuntimePlatform.Android && Android || Application.platform == RuntimePlatform.IPhonePlayer && iOS || isDesktop() && Desktop || Application.isEditor) 
 		{
-			if (Application.platform == RuntimePlatform.Android && Android || Application.platform == RuntimePlatform.IPhonePlayer && iOS && ResetPosition)
+			if ((Application.platform == RuntimePlatform.Android && Android || Application.platform == RuntimePlatform.IPhonePlayer && iOS) && ResetPosition)
 			{
 				StartPos.x = Input.acceleration.x;
 				StartPos.y = Input.acceleration.y;

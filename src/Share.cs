@@ -73,7 +73,7 @@ public class Share : MonoBehaviour {
 			// needs the arcade scene.
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"),"I got "+GameObject.FindGameObjectWithTag("Player").GetComponent<characterControllerSurvive>().score+" points in the arcade mode #Quby the Cube Jumper! \r\n http://play.google.com/store/apps/details?id=com.tallemex.quby");
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"),"Quby");
-			intentObject.Call<AndroidJavaObject>("setType","image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType","image/png");
 
 
 			// The intent is launched from Unity's current activity.
@@ -105,7 +105,7 @@ public class Share : MonoBehaviour {
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"),uriObject);
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"),"I completed level "+ GameObject.Find("enemyController").GetComponent<leveControllerLevels>().thisLevel + " with " + GameObject.FindGameObjectWithTag("Player").GetComponent<characterControllerLevel>().starsCollected + " stars puzzle mode of #Quby the Cube Jumper \r\n http://play.google.com/store/apps/details?id=com.tallemex.quby");
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"),"Quby");
-			intentObject.Call<AndroidJavaObject>("setType","image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType","image/png");
 			
 			
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");

@@ -324,7 +324,7 @@ public class ShopMenu : MonoBehaviour {
 		currentPlay = playLeft;
 		currentStory = storyRight;
 		
-		StartCoroutine(openRanks());
+		StartCoroutine(openInappShop());
 	}
 	IEnumerator openInappShop(){
 		yield return new WaitForSeconds(0.3f);

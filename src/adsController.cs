@@ -17,8 +17,9 @@ public class adsController : MonoBehaviour {
 	
 	}
 	/// <summary>
-	/// Does nothing unless an ad is ready. The callback hides EndADS, clears TextLose1, adds 30
-	/// coins and saves. EndADS must be active for GameObject.Find to return it.
+	/// Does nothing unless an ad is ready. For an ad watched to the end, the callback hides
+	/// EndADS, clears TextLose1, adds 30 coins and saves. EndADS must be active for
+	/// GameObject.Find to return it.
 	/// </summary>
 	public void showAds(){
 		if(Advertisement.isReady()){
@@ -26,6 +27,7 @@ public class adsController : MonoBehaviour {
 			ShowOptions options = new ShowOptions();
 			options.pause = true;
 			options.resultCallback =result => {
+				if (result != ShowResult.Finished) return;
 				GameObject.Find("EndADS").SetActive(false);
 				Debug.Log("ADS Coin Giver Else");
 				GameObject.Find("TextLose1").GetComponent<UnityEngine.UI.Text>().text = " ";

@@ -33,7 +33,7 @@ public class characterController : MonoBehaviour
 
     void Start()
     {
-        winColor = new Color(0, 255, 2, 255);
+        winColor = new Color(0, 255f / 255f, 2f / 255f, 1);
         anim = GetComponent<Animator>();
         Transform myHp = Instantiate(canvasPrefab, new Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), this.transform.rotation) as Transform;
 
@@ -56,7 +56,7 @@ public class characterController : MonoBehaviour
 
 void Update()
     {
-        if (isControllable)
+        if (isControllable && statement != State.Jump)
         {
             if (Input.GetButtonUp("Right") && currentCube.GetComponent<nearestCubes>().right != null)
             {
@@ -125,12 +125,12 @@ void Update()
 
 
     /// <summary>
-    /// Unlike the keyboard path in Update, these button handlers do not check isControllable.
+    /// Like the keyboard path in Update, these button handlers do nothing while dead or mid-jump.
     /// </summary>
     public void inputBottom()
     {
 
-        if (currentCube.GetComponent<nearestCubes>().bottom == null)
+        if (isControllable == false || statement == State.Jump || currentCube.GetComponent<nearestCubes>().bottom == null)
         {
             return;
         }
@@ -140,7 +140,7 @@ void Update()
 
     public void inputTop()
     {
-        if (currentCube.GetComponent<nearestCubes>().top == null)
+        if (isControllable == false || statement == State.Jump || currentCube.GetComponent<nearestCubes>().top == null)
         {
             return;
         }
@@ -151,7 +151,7 @@ void Update()
     public void inputRight()
     {
 
-        if (currentCube.GetComponent<nearestCubes>().right == null)
+        if (isControllable == false || statement == State.Jump || currentCube.GetComponent<nearestCubes>().right == null)
         {
             return;
         }
@@ -161,7 +161,7 @@ void Update()
 
     public void inputLeft()
     {
-        if (currentCube.GetComponent<nearestCubes>().left == null)
+        if (isControllable == false || statement == State.Jump || currentCube.GetComponent<nearestCubes>().left == null)
         {
             return;
         }
@@ -183,7 +183,7 @@ void Update()
     IEnumerator moveCharacter(GameObject target)
     {
         // The target cube is set before the wait, so Update's Slerp heads for the new cube during
-        // the jump. A second input during those 0.2 s retargets the jump.
+        // the jump. Input is refused during those 0.2 s.
         currentCube = target;
         statement = State.Jump;
         yield return new WaitForSeconds(0.2f);

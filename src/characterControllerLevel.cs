@@ -355,7 +355,7 @@ public class characterControllerLevel : MonoBehaviour {
 			if (starsCollected == 3) {
 				GameObject.Find ("TextLose1").GetComponent<Text> ().text =  "Great!";
 			}
-			int thisLevel = GameObject.Find ("enemyController").GetComponent<leveControllerLevels> ().thisLevel;
+			int thisLevel = this.thisLevel;
 			Debug.Log ("StarsCollected " + starsCollected);
 			Debug.Log ("MaxCollected " + PlayerPrefs.GetInt(thisLevel.ToString()));
 			// The saved value per level is best stars plus one, so 0 means never finished. This
@@ -397,7 +397,7 @@ public class characterControllerLevel : MonoBehaviour {
 	/// 1.1. uiResume grows from its own scale.
 	/// </summary>
 	IEnumerator uiLoseButtons(){
-		int lvl = GameObject.Find("enemyController").GetComponent<leveControllerLevels> ().thisLevel;
+		int lvl = thisLevel;
 		Debug.Log ("LVLllll is " + lvl);
 		if (pause == false) {
 			uiRate.SetActive(true);

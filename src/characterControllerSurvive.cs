@@ -62,7 +62,7 @@ public class characterControllerSurvive : MonoBehaviour
 
 	void Update ()
 	{
-		if(isControllable == true)
+		if(isControllable == true && !isMoved)
 		{
 			if (Input.GetButtonUp("Right"))
 			{
@@ -148,7 +148,7 @@ public class characterControllerSurvive : MonoBehaviour
 	
 	public void inputBottom()
 	{
-		if(isControllable == false || currentCube.GetComponent<nearestCubes>().bottom == null)
+		if(isControllable == false || isMoved || currentCube.GetComponent<nearestCubes>().bottom == null)
 		{
 			return;
 		}
@@ -158,7 +158,7 @@ public class characterControllerSurvive : MonoBehaviour
 	
 	public void inputTop()
 	{
-		if(isControllable == false || currentCube.GetComponent<nearestCubes>().top == null)
+		if(isControllable == false || isMoved || currentCube.GetComponent<nearestCubes>().top == null)
 		{
 			return;
 		}
@@ -169,7 +169,7 @@ public class characterControllerSurvive : MonoBehaviour
 	
 	public void inputRight()
 	{
-		if(isControllable == false || currentCube.GetComponent<nearestCubes>().right == null)
+		if(isControllable == false || isMoved || currentCube.GetComponent<nearestCubes>().right == null)
 		{
 			return;
 		}
@@ -180,7 +180,7 @@ public class characterControllerSurvive : MonoBehaviour
 	
 	public void inputLeft()
 	{
-		if(isControllable == false || currentCube.GetComponent<nearestCubes>().left == null)
+		if(isControllable == false || isMoved || currentCube.GetComponent<nearestCubes>().left == null)
 		{
 			return;
 		}
@@ -255,8 +255,8 @@ public class characterControllerSurvive : MonoBehaviour
 	{
 		gameStart = true;
 		isMoved = true;
-		// The target is committed before the wait, so starting another move during a jump
-		// retargets at once and two coroutines run at the same time.
+		// The target is committed before the wait; input is refused until the landing clears
+		// isMoved, so only one move runs at a time.
 		currentCube = target;
 		
 		statement = State.Jump;

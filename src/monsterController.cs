@@ -92,8 +92,8 @@ public class monsterController : MonoBehaviour {
 		// too.
 		if (killedByCherry == true && bb == false) {
 			currentCube = GameObject.Find ("cherryExit1");
-			// The walking coroutine that is already running is not stopped here. It keeps running
-			// until Destroy in moveCherryExit removes the object.
+			// The walking coroutine is stopped, so it can no longer end the glide or hop on.
+			StopAllCoroutines ();
 			StartCoroutine (moveCherryExit (currentCube));
 			bb = true;
 			speed = 5f;
@@ -157,8 +157,8 @@ public class monsterController : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Only the bottom link is tested before choosing a side. When redSide calls for a right hop,
-	/// the code assumes the cube also has a right link.
+	/// A cube with no bottom link, or no right link when redSide calls for a right hop, ends the
+	/// walk.
 	/// </summary>
 	IEnumerator moveRed( GameObject target){ 
 		currentCube = target;
@@ -169,7 +169,7 @@ public class monsterController : MonoBehaviour {
 		yield return new WaitForSeconds(0.7f);
 		isMoved = false;
 		yield return new WaitForSeconds (1f);
-		if (currentCube.GetComponent<nearestCubes> ().bottom != null) {
+		if (currentCube.GetComponent<nearestCubes> ().bottom != null && (redSide == 0 || currentCube.GetComponent<nearestCubes> ().right != null)) {
 			if (redSide == 0) {
 				StartCoroutine (moveRed (currentCube.GetComponent<nearestCubes> ().bottom));
 				redSide = 1;
@@ -205,8 +205,8 @@ public class monsterController : MonoBehaviour {
 				if (Random.Range (0, 2) == 0) {
 					StartCoroutine (moveRandom (currentCube.GetComponent<nearestCubes> ().bottom));
 				} else {
-					// As in moveRed, the right link is used without a null check. The cube's
-					// bottom link existing is taken to mean a right link exists as well.
+					// The right link is used without a null check: q15, the one cube with a
+					// bottom link and no right one, ends the walk above.
 					StartCoroutine (moveRandom (currentCube.GetComponent<nearestCubes> ().right));
 				}
 			} else {

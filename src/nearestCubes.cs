@@ -458,9 +458,8 @@ public class nearestCubes : MonoBehaviour
 		{		
 				yield return new WaitForSeconds (0.5f);
 
-				// The bottom neighbour is checked with activeSelf, so it stays linked even under
-				// an inactive parent; the other three use activeInHierarchy.
-				if (!bottom.gameObject.activeSelf) {
+				// All four use activeInHierarchy, so a neighbour under an inactive parent is cleared too.
+				if (!bottom.gameObject.activeInHierarchy) {
 						bottom = null;
 				}
 				if (!top.gameObject.activeInHierarchy) {

@@ -35,8 +35,8 @@ public class redSlimeControllerRight : MonoBehaviour {
 		yield return new WaitForSeconds(1f);
 		moved = false;
 		yield return new WaitForSeconds(1f);
-		// The check is on bottom even though the next step may go right.
-		if (currentCube.GetComponent<nearestCubes>().bottom != null) {
+		// A cube with no bottom link, or none on the side the next step takes, ends the walk.
+		if (currentCube.GetComponent<nearestCubes>().bottom != null && (side == 1 || currentCube.GetComponent<nearestCubes>().right != null)) {
 			if (side == 0) {
 				StartCoroutine (moveSlime (currentCube.GetComponent<nearestCubes> ().right));
 				side = 1;

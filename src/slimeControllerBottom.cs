@@ -26,6 +26,7 @@ public class slimeControllerBottom : MonoBehaviour {
 		// the next movement frame.
 		if (killedByCherry&&!bb) {
 			currentCube =  GameObject.Find ("cherryExit1");
+			StopAllCoroutines ();
 			StartCoroutine(moveCherryExit(currentCube));
 			bb = true;
 			speed = 5f;
@@ -45,8 +46,8 @@ public class slimeControllerBottom : MonoBehaviour {
 		yield return new WaitForSeconds(1f);
 		moved = false;
 		yield return new WaitForSeconds(1f);
-		// A slime killed during its rest second stops the normal path here; it only retargets,
-		// since Update already started the cherry exit.
+		// A slime killed as its rest second ends stops the normal path here; it only retargets,
+		// and Update then stops this walk and starts the cherry exit.
 		if (!killedByCherry) {
 			if (currentCube.GetComponent<nearestCubes> ().bottom != null) {
 				StartCoroutine (moveSlime (currentCube.GetComponent<nearestCubes> ().bottom));

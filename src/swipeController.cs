@@ -33,8 +33,8 @@ public class swipeController : MonoBehaviour {
 			case TouchPhase.Ended:
 				// Swipe in Y Axis
 				float swipeDistVertical = (new Vector3(0, touch.position.y, 0) - new Vector3(0, startPos.y, 0)).magnitude;
-				// Sign is kept only when the distance passes the threshold; otherwise the value
-				// from an earlier swipe stays in place.
+				// Sign is kept only when the distance passes the threshold; otherwise it stays 0
+				// from the last swipe's end, and no move is sent.
 				if (swipeDistVertical > minSwipeDistY){
 					
 					// Swipe direction
@@ -76,6 +76,7 @@ public class swipeController : MonoBehaviour {
 				if (swipeValueX < 0&&swipeValueY > 0){
 					player.SendMessage ("inputLeft");
 				}
+				swipeValueX = swipeValueY = 0;
 				break;
 			}
 		}

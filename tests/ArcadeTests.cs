@@ -65,7 +65,7 @@ namespace Tests
 		public void J14_ArcadePlay_KeysButtonsSwipesFlipTilesAndAdvanceTheStage ()
 		{
 			Load ("Survive");
-			Do ("wait 1", "press Bottom", "wait 0.3");
+			Do ("wait 1", "press Bottom", "press Top", "wait 0.3");
 			Assert.Equal (Blue, Of ("q2"));
 			Assert.Equal ("1", TextOf ("realScore"));
 			Do ("click uiButtons pushTheButton 2", "wait 0.3");
@@ -160,9 +160,11 @@ namespace Tests
 		{
 			Load ("NewLevel11");
 			Vector3 up = new Vector3 (0, 1.1f, 0);
-			Do ("press Right", "wait 0.3", "press Bottom", "wait 0.3");
-			Color green = new Color (0, 255, 2, 255);
+			Do ("press Right", "press Bottom", "wait 0.3");
+			Color green = new Color (0, 1, 2f / 255f, 1);
 			Assert.Equal (green, Of ("q3"));
+			Assert.True (On ("Player", "q3"));
+			Do ("press Bottom", "wait 0.3");
 			Assert.Equal (green, Of ("q5"));
 			Assert.False (Obj ("ResultLose").activeSelf || Obj ("ResultWin").activeSelf);
 			Assert.True (Vector3.Distance (At ("CherrySlime"), At ("cherryExit1")) < Vector3.Distance (At ("q0"), At ("cherryExit1")) - 1);
@@ -187,6 +189,9 @@ namespace Tests
 			Assert.NotNull (Obj ("StarFx(Clone)"));
 			Assert.NotNull (Obj ("SmokeFx(Clone)"));
 			Assert.False (Obj ("enemyController").activeSelf);
+			Vector3 dead = At ("Player");
+			Do ("click Player inputBottom", "wait 0.3");
+			Assert.True (Vector3.Distance (dead, At ("Player")) < 0.01f);
 			Assert.Equal (0, Engine.ErrorCount);
 		}
 
@@ -212,7 +217,7 @@ namespace Tests
 
 		// Seed 400: the second fill starts on q9 (21 hops, q13 landed three times) and ends on q11; the
 		// first hunter steps onto q7 13.5 s later and acts there 3 s after that, inside the cherry's
-		// 5 s. Leaving, its walk still checks a marker on cherryExit1, which has none: one error.
+		// 5 s.
 		[Fact]
 		public void Hunter_OnQ7KillsThePlayerOnQ11_UnlessACherryIsInUse ()
 		{
@@ -235,7 +240,7 @@ namespace Tests
 				Assert.True (hunter == null);
 				Assert.Equal (cherry, On ("Player(Clone)", "q16"));
 				Assert.Equal (!cherry, Obj ("Player(Clone)").GetComponent<characterControllerSurvive> ().imDead);
-				NoErrorsBut ("coroutine of monsterController");
+				Assert.Equal (0, Engine.ErrorCount);
 			}
 		}
 
@@ -250,6 +255,8 @@ namespace Tests
 			Assert.Equal (LightBlue, Of ("q5"));
 			Do ("swipe 200 200 100 100", "wait 0.3");
 			Assert.Equal (Blue, Of ("q5"));
+			Do ("swipe 100 100 110 105", "wait 0.3");
+			Assert.True (On ("Player(Clone)", "q5"));
 			NoErrorsBut ("characterControllerLevel.inputRight");
 		}
 

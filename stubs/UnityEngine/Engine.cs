@@ -249,7 +249,7 @@ namespace UnityEngine
 			StopCoroutines (co => !co.owner.gameObject.activeInHierarchy);
 		}
 
-		static void StopCoroutines (Func<Coroutine, bool> which)
+		internal static void StopCoroutines (Func<Coroutine, bool> which)
 		{
 			foreach (Coroutine co in coroutines)
 				if (!co.done && which (co)) co.done = true;

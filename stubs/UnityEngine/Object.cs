@@ -164,6 +164,7 @@ namespace UnityEngine
 		internal bool started;
 
 		public Coroutine StartCoroutine (IEnumerator routine) { return Engine.StartCoroutine (this, routine); }
+		public void StopAllCoroutines () { Engine.StopCoroutines (co => co.owner == this); }
 	}
 
 	public sealed class Coroutine
