@@ -39,7 +39,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J13_ArcadeStart_HintUntilFirstMoveThenWaves ()
+		public void ArcadeStart_HintUntilFirstMoveThenWaves ()
 		{
 			Load ("Survive");
 			Do ("wait 1");
@@ -62,7 +62,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J14_ArcadePlay_KeysButtonsSwipesFlipTilesAndAdvanceTheStage ()
+		public void ArcadePlay_KeysButtonsSwipesFlipTilesAndAdvanceTheStage ()
 		{
 			Load ("Survive");
 			Do ("wait 1", "press Bottom", "press Top", "wait 0.3");
@@ -84,7 +84,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J15_Enemies_SpawnFromQ0AndKillOnContact_RepeatReloads ()
+		public void Enemies_SpawnFromQ0AndKillOnContact_RepeatReloads ()
 		{
 			Load ("Survive");
 			Do ("wait 1", "press Bottom", "wait 0.3", "press Top", "wait 6");
@@ -110,7 +110,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J16_PowerUps_DropsExpireTilesMarkedAndTntBlowsEnemyAway ()
+		public void PowerUps_DropsExpireTilesMarkedAndTntBlowsEnemyAway ()
 		{
 			Load ("Survive", 5);
 			Do ("wait 1");
@@ -140,7 +140,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J17_ArcadePause_StopsTimeAndControls ()
+		public void ArcadePause_StopsTimeAndControls ()
 		{
 			Load ("Survive");
 			Do ("wait 1", "press Bottom", "wait 0.3", "click pauseButton pauseGame", "wait 10", "press Top", "click uiButtons pushTheButton 1", "wait 0.3");
@@ -156,7 +156,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J20_Waves_SlimesHopStarLoopsPlayerColoursAndDies ()
+		public void Waves_SlimesHopStarLoopsPlayerColoursAndDies ()
 		{
 			Load ("NewLevel11");
 			Vector3 up = new Vector3 (0, 1.1f, 0);

@@ -15,7 +15,7 @@ namespace Tests
 		static GameObject Piece (string holder, string name) { return Obj (holder).transform.FindChild (name).gameObject; }
 
 		[Fact]
-		public void J1_LogoLoadsTheMenuAfterASplash ()
+		public void LogoLoadsTheMenuAfterASplash ()
 		{
 			Load ("Logo");
 			Do ("wait 0.1");
@@ -29,7 +29,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J2_MenuButtonsSlideThePanelsToTheirAnchors ()
+		public void MenuButtonsSlideThePanelsToTheirAnchors ()
 		{
 			Load ("qby");
 			Do ("wait 0.5", "click Canvas openShop", "wait 0.5");
@@ -59,7 +59,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J3_ShopBuysWearsAndCloseRestoresTheWornOutfit ()
+		public void ShopBuysWearsAndCloseRestoresTheWornOutfit ()
 		{
 			Load ("qby");
 			Do ("wait 0.5");
@@ -84,7 +84,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J4_LevelSelectOpensABoxAndStartsItsLevel ()
+		public void LevelSelectOpensABoxAndStartsItsLevel ()
 		{
 			Load ("qby");
 			Do ("wait 0.5");
@@ -101,7 +101,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J5_SoundButtonTogglesIconMusicAndPref ()
+		public void SoundButtonTogglesIconMusicAndPref ()
 		{
 			Stored (("isSoundsEnabled", 1));
 			Load ("qby");
@@ -121,7 +121,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J6_MenuCharacterHopsAlongTheCubesAndTheCameraFollows ()
+		public void MenuCharacterHopsAlongTheCubesAndTheCameraFollows ()
 		{
 			Load ("Menu-Box1");
 			Do ("wait 0.5");
@@ -140,7 +140,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J6_MenuDecorationsMove ()
+		public void MenuDecorationsMove ()
 		{
 			Load ("qby");
 			Do ("wait 0.1");
@@ -164,7 +164,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J7_MenuOpensTheStoreWindow ()
+		public void MenuOpensTheStoreWindow ()
 		{
 			Load ("qby");
 			Do ("wait 0.1");

@@ -30,7 +30,7 @@ namespace Tests
 		static bool Active (string name) { return Obj (name).activeInHierarchy; }
 
 		[Fact]
-		public void J8_BoardIsBuiltFromTheLayout ()
+		public void BoardIsBuiltFromTheLayout ()
 		{
 			Level (2);
 			Assert.Equal ("9", TextOf ("x1"));
@@ -50,7 +50,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J9_PlayingLevel1ToTheEnd ()
+		public void PlayingLevel1ToTheEnd ()
 		{
 			Level (1);
 			Assert.Contains (new[] { "q1", "Cube22", "Cube23", "Cube29" }, t => ColorOf (t) == WinColor);
@@ -74,7 +74,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J10_SpikesStarsAndTimedStars ()
+		public void SpikesStarsAndTimedStars ()
 		{
 			Level (1);
 			Do ("press Right", "wait 0.5");
@@ -103,7 +103,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J11_PauseAndResume ()
+		public void PauseAndResume ()
 		{
 			Level (1);
 			Do ("key Escape", "wait 2");
@@ -129,7 +129,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J12_ResultButtons ()
+		public void ResultButtons ()
 		{
 			Level (1);
 			Do (WinLevel1);
@@ -153,7 +153,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J18_RewardedVideoGivesCoins ()
+		public void RewardedVideoGivesCoins ()
 		{
 			Level (1, ("coins", 5));
 			Do (WinLevel1);
@@ -165,7 +165,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J19_ShareLevelScreenshotAndCoins ()
+		public void ShareLevelScreenshotAndCoins ()
 		{
 			Level (1);
 			Do (WinLevel1);
