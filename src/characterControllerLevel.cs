@@ -305,10 +305,10 @@ public class characterControllerLevel : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The Dead check makes a second death, such as two hazards in one frame, a no-op. _i selects
+	/// The Dead check makes a second death, such as two hazards in one frame, a no-op. effect selects
 	/// the effect: 0 is smoke, 1 is TNT. imDead is set about 2.1 s later.
 	/// </summary>
-	IEnumerator dead(int _i){
+	IEnumerator dead(int effect){
 		if (statement == State.Dead) {
 			yield break;
 		}
@@ -319,10 +319,10 @@ public class characterControllerLevel : MonoBehaviour {
 		// null, because Find only sees active objects.
 		GameObject.Find ("enemyController").gameObject.SetActive (false);
 
-		if (_i == 0) {
+		if (effect == 0) {
 			Transform smokeFxs = Instantiate(smokeFx, new Vector3(transform.position.x, transform.position.y+1f,transform.position.z), transform.rotation) as Transform;
 		}
-		if (_i == 1) {
+		if (effect == 1) {
 			Transform tntFxs = Instantiate(tntFx, new Vector3(transform.position.x, transform.position.y+0.5f,transform.position.z), transform.rotation) as Transform;   
 		}
 		yield return new WaitForSeconds (0.1f);
@@ -616,12 +616,12 @@ public class characterControllerLevel : MonoBehaviour {
 		// Landing on an untrapped cube flips every XCube. Sunk ones rise, and raised ones sink,
 		// except the cube just left.
 		if (currentCube.GetComponent<nearestCubes> ().untrapped) {
-			foreach (GameObject varU in untrapper){
-				if (varU.GetComponent<nearestCubes>().trapeded == true){
-					StartCoroutine(moveObjectBack(varU));
+			foreach (GameObject xCube in untrapper){
+				if (xCube.GetComponent<nearestCubes>().trapeded == true){
+					StartCoroutine(moveObjectBack(xCube));
 				}
-				else if (varU.gameObject != tempCube.gameObject){
-					StartCoroutine(moveObject(varU));
+				else if (xCube.gameObject != tempCube.gameObject){
+					StartCoroutine(moveObject(xCube));
 				}
 			}
 		}

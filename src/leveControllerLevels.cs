@@ -15,7 +15,7 @@ public class leveControllerLevels : MonoBehaviour
 	int hintCounter = 0;
 	int counter = 0;
 	public int winCount;
-	int klalala = 0;
+	int hintSkip = 0;
 	public int multiplier = 1;
 	public GameObject three;
 	public GameObject two;
@@ -540,8 +540,8 @@ public class leveControllerLevels : MonoBehaviour
 
 		// Range with int arguments excludes the upper bound, so the result is 0 to 4. It is only
 		// logged.
-		int luckyIndex = UnityEngine.Random.Range (0, 5);
-        Debug.Log(luckyIndex);
+		int random = UnityEngine.Random.Range (0, 5);
+        Debug.Log(random);
         // These checks run in order and later ones overwrite earlier ones. The resulting bands are
         // 1-20, 21-40, 41-60, 61-80 and 81 and above. At 0 or below, phoneColor keeps its default
         // value.
@@ -606,14 +606,14 @@ public class leveControllerLevels : MonoBehaviour
 								cbs.GetComponent<MeshRenderer>().material.color = new Color (137f / 255f, 217f / 255f, 255f / 255f); //light blue
 						}
 				} else {
-						// klalala alternates between 0 and 1, so a new tile is lit only on every
+						// hintSkip alternates between 0 and 1, so a new tile is lit only on every
 						// other 0.15-second tick, about every 0.3 seconds.
-						if (klalala == 0) {
+						if (hintSkip == 0) {
 								cubes [hintCounter].GetComponent<MeshRenderer>().material.color = winColor;
 								hintCounter++;
-								klalala++;
+								hintSkip++;
 						} else {
-								klalala = 0;
+								hintSkip = 0;
 						}
 				}
 			}
