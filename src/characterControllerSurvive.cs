@@ -272,15 +272,15 @@ public class characterControllerSurvive : MonoBehaviour
 		
 		// A cube's colour alternates between winColor and loseColor on every landing, and each
 		// flip scores one point; a cube in any other colour is left unchanged and scores nothing.
-		if(((MeshRenderer)currentCube.GetComponent<MeshRenderer>()).material.color == winColor)
+		if(currentCube.GetComponent<MeshRenderer>().material.color == winColor)
 		{
-			((MeshRenderer)currentCube.GetComponent<MeshRenderer>()).material.color = loseColor;
+			currentCube.GetComponent<MeshRenderer>().material.color = loseColor;
 			score += 1;
 		}
 		
-		else if(((MeshRenderer)currentCube.GetComponent<MeshRenderer>()).material.color == loseColor)
+		else if(currentCube.GetComponent<MeshRenderer>().material.color == loseColor)
 		{
-			((MeshRenderer)currentCube.GetComponent<MeshRenderer>()).material.color = winColor;
+			currentCube.GetComponent<MeshRenderer>().material.color = winColor;
 			score += 1;
 		}
 		
