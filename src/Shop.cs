@@ -58,7 +58,7 @@ public class Shop : MonoBehaviour {
 	// for heads
 	public GameObject left;
 	/// <summary>
-	/// Hidden together with leftbh when the left index is -1, and shown again when it is 0 or more.
+	/// Hidden together with left when the left index is -1, and shown again when it is 0 or more.
 	/// </summary>
 	public GameObject leftbh;
 	/// <summary>

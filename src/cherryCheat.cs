@@ -9,7 +9,7 @@ public class cherryCheat : MonoBehaviour
 	
 	public void useCherryButton()
 	{
-		// Sends cherryUse to the first object tagged Player; nothing happens if no component there
+		// Sends cherryUse to the first object tagged Player; an error is logged if no component there
 		// has that method.
 		GameObject.FindGameObjectWithTag("Player").SendMessage("cherryUse");
 	}

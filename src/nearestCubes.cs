@@ -23,7 +23,7 @@ public class nearestCubes : MonoBehaviour
 		public GameObject right;
 		public GameObject left;
 		/// <summary>
-		/// Marks the whole board tile set; neighbours are held as top, bottom, right and left.
+		/// Not read by any script; neighbours are held as top, bottom, right and left.
 		/// </summary>
 		public bool pressed;
 		public Vector3  pos;
@@ -206,8 +206,8 @@ public class nearestCubes : MonoBehaviour
 						this.gameObject.transform.FindChild ("SpikesLow").gameObject.SetActive (false);
 						this.gameObject.transform.FindChild ("Spikes").gameObject.SetActive (false);
 						this.gameObject.transform.FindChild ("Teleporter").gameObject.SetActive (false);
-						// As with "10", the "secondTp" tile must already be retyped. Unlike "10",
-						// this tile is not renamed either way.
+						// As with "10", the "secondTp" tile must already be retyped. Like "10",
+						// this tile is not renamed.
 						tpExit = GameObject.Find ("secondTp");
 						Material m = GameObject.Find ("enemyController").GetComponent<leveControllerLevels> ().hat2;
 						Material[] mat = this.gameObject.transform.FindChild ("TeleporterLow").transform.FindChild ("tophat01").FindChild ("tophat.layer01").GetComponent<MeshRenderer> ().materials;

@@ -22,8 +22,8 @@ public class slimeControllerBottom : MonoBehaviour {
 		StartCoroutine(moveSlime(currentCube.GetComponent<nearestCubes>().bottom));
 	}
 	void Update () {
-		// Speed 5 is set after the exit coroutine starts, which is fine because Update reads it on
-		// the next movement frame.
+		// Speed 5 is set after the exit coroutine starts, which is fine because Update reads it
+		// further down in the same frame.
 		if (killedByCherry&&!bb) {
 			currentCube =  GameObject.Find ("cherryExit1");
 			StopAllCoroutines ();
