@@ -180,7 +180,7 @@ namespace Host
 			GameObject[] cubes = new GameObject[20];
 			for (int i = 0; i < cubes.Length; i++) {
 				cubes[i] = Build.Obj ("q" + (i + 1), null, 3 * i);
-				Build.Mesh (cubes[i], new Color (137f / 255f, 217f / 255f, 1f));
+				Build.Mesh (cubes[i], TileColor);
 				nearestCubes tile = cubes[i].AddComponent<nearestCubes> ();
 				if (i > 0) {
 					tile.left = cubes[i - 1];
